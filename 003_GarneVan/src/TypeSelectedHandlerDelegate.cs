@@ -1,0 +1,6 @@
+using System;
+
+namespace GarneVan
+{
+    public delegate void TypeSelectedHandlerDelegate(Object value, Type methodToCallType);
+}
