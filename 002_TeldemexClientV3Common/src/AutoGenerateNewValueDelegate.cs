@@ -1,0 +1,7 @@
+namespace TeldemexClientV3Common
+{
+    /// <summary>
+    /// Makes a fresh value for an AutogeneratingMethodParameter.
+    /// </summary>
+    public delegate string AutoGenerateNewValueDelegate();
+}
