@@ -129,15 +129,11 @@ namespace Tests
             headers.Add("Content-Type", "image/jpeg");
             headers.Add("X-Transaction", "abc");
 
-            try
-            {
-                Assert.Equal(1234, new ImageRequestResponse(filename, headers).FileSize);
-                Assert.Equal(new[] { "Content-Type:image/jpeg", "X-Transaction:abc" }, new ImageRequestResponse(filename, headers).ResponseHeaders);
-            }
-            finally
-            {
-                File.Delete(filename);
-            }
+            ImageRequestResponse written = new ImageRequestResponse(filename, headers);
+            File.Delete(filename);
+
+            Assert.Equal(1234, written.FileSize);
+            Assert.Equal(new[] { "Content-Type:image/jpeg", "X-Transaction:abc" }, written.ResponseHeaders);
             Assert.Equal(0, new ImageRequestResponse(filename, headers).FileSize);
         }
     }
