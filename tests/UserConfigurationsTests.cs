@@ -4,6 +4,9 @@ using TeldemexClientV3;
 using TeldemexClientV3Common;
 using Xunit;
 
+// Mono 6.8 can crash when several test classes load types at once: the tests run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class UserConfigurationsTests : System.IDisposable
