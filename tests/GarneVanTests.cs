@@ -20,6 +20,7 @@ namespace Tests
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 
             Assert.Equal("/tmp/folder", GarneVanUtils.getApplicationDir("/tmp/folder/file.txt"));
+            Assert.True(System.IO.Directory.Exists(GarneVanUtils.getApplicationDir()));
             Assert.True(GarneVanUtils.isDateAfter(new DateTime(2020, 1, 2), new DateTime(2020, 1, 1)));
             Assert.False(GarneVanUtils.isDateAfter(new DateTime(2020, 1, 1), new DateTime(2020, 1, 1)));
             Assert.Equal("1 days, 2 hours, 3 minutes, 4 seconds", GarneVanUtils.formatTimeSpan(new TimeSpan(1, 2, 3, 4, 5), false));

@@ -28,7 +28,7 @@ namespace GarneVan
 
     public static string getApplicationDir()
     {
-      string strCurAssemblyDir = System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(GarneVanUtils)).CodeBase);
+      string strCurAssemblyDir = System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(GarneVanUtils)).Location);
       return strCurAssemblyDir;
     }
 

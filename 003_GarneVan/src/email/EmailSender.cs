@@ -45,7 +45,11 @@ namespace GarneVan.email
       message.IsBodyHtml = true;
 
       message.Body = messageBody;
-      smtp.Send(message);
+      using (smtp)
+      using (message)
+      {
+        smtp.Send(message);
+      }
     }
   }
 }
