@@ -99,7 +99,7 @@ namespace GarneVan
 			get
 			{
 				// Site is considered valid if the teldemex server and port exist
-				if (((object)mstrTeldemexServer == null) || (mstrTeldemexServer.Length == 0))
+				if ((mstrTeldemexServer == null) || (mstrTeldemexServer.Length == 0))
 					return false;
 				if (mintTeldemexPort <= 0)
 					return false;

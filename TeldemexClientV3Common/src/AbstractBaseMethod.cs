@@ -108,7 +108,7 @@ namespace TeldemexClientV3Common
         {
             if (!values.ContainsKey(parameter))
                 return false;
-            MethodParameter param = (MethodParameter)values[parameter];
+            MethodParameter param = values[parameter];
             // A key that is present but holds a null or empty value counts as missing.
             return !String.IsNullOrEmpty(param.ParameterValue);
         }
@@ -121,7 +121,7 @@ namespace TeldemexClientV3Common
             // Only Required entries are checked. An empty dictionary passes.
             foreach (string key in values.Keys)
             {
-                MethodParameter param = (MethodParameter)values[key];
+                MethodParameter param = values[key];
                 if ( param.Required )
                 {
                     if (String.IsNullOrEmpty(param.ParameterValue))
