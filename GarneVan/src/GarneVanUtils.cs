@@ -20,16 +20,13 @@ namespace GarneVan
     /// "C:\folder\filename.txt" gives "C:\folder"</returns>
     public static string getApplicationDir(string executablePath)
     {
-      FileInfo fi = new FileInfo(executablePath);
-
-      return fi.Directory.FullName;
+      return new FileInfo(executablePath).Directory.FullName;
     }
 
 
     public static string getApplicationDir()
     {
-      string strCurAssemblyDir = System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(GarneVanUtils)).Location);
-      return strCurAssemblyDir;
+      return System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(GarneVanUtils)).Location);
     }
 
 

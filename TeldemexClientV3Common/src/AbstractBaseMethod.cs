@@ -53,8 +53,7 @@ namespace TeldemexClientV3Common
         {
             // The first value and the regenerate delegate both come from GetTransactionId, so
             // every value is a fresh GUID and separate calls don't share an id.
-            AutogeneratingMethodParameter parameter = new AutogeneratingMethodParameter(parameterTransactionId, true, GetTransactionId(), MethodParameterType.stringType, new AutoGenerateNewValueDelegate(this.GetTransactionId));
-            return parameter;
+            return new AutogeneratingMethodParameter(parameterTransactionId, true, GetTransactionId(), MethodParameterType.stringType, new AutoGenerateNewValueDelegate(this.GetTransactionId));
         }
 
         private string GetTransactionId()
@@ -68,8 +67,7 @@ namespace TeldemexClientV3Common
         /// </summary>
         protected MethodParameter GetFilenameParameter(string parameterName)
         {
-            AutogeneratingMethodParameter parameter = new AutogeneratingMethodParameter(parameterName, true, this.GetNewFilename(), MethodParameterType.saveFileType, new AutoGenerateNewValueDelegate(this.GetNewFilename));
-            return parameter;
+            return new AutogeneratingMethodParameter(parameterName, true, this.GetNewFilename(), MethodParameterType.saveFileType, new AutoGenerateNewValueDelegate(this.GetNewFilename));
         }
 
         // generate a new filename based on the configurat
@@ -177,9 +175,7 @@ namespace TeldemexClientV3Common
             string bseToken = values["credentials_securityToken"].ParameterValue;
             string cacheLocationId = values["credentials_cacheLocationId"].ParameterValue;
             // Argument order is duz, name, siteName, siteNumber, ssn, cacheLocationId, bseToken.
-            UserCredentials userCredentials = new UserCredentials(duz, fullName, siteName, siteNumber, ssn, cacheLocationId, bseToken);
-
-            return userCredentials;
+            return new UserCredentials(duz, fullName, siteName, siteNumber, ssn, cacheLocationId, bseToken);
         }
 
         public override string ToString()
@@ -210,7 +206,6 @@ namespace TeldemexClientV3Common
             int rightIndex = str.Length;
             if (endingDelimiter != null)
             {
-                rightIndex = rightIndex - 1;
                 rightIndex = str.IndexOf(endingDelimiter, leftIndex + beginingLength); 
             }
 
