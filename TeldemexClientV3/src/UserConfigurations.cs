@@ -152,19 +152,19 @@ namespace TeldemexClientV3
             int port = 0;
             string name = "";
 
-            foreach (XmlAttribute vscNodeAttribute in teldemexServerConfigurationNode.Attributes)
+            foreach (XmlAttribute tscNodeAttribute in teldemexServerConfigurationNode.Attributes)
             {
-                switch (vscNodeAttribute.Name)
+                switch (tscNodeAttribute.Name)
                 {
                     case "Server":
-                        server = vscNodeAttribute.Value;
+                        server = tscNodeAttribute.Value;
                         break;
                     case "Port":
-                        if (vscNodeAttribute.Value.Length > 0)
-                            port = int.Parse(vscNodeAttribute.Value);
+                        if (tscNodeAttribute.Value.Length > 0)
+                            port = int.Parse(tscNodeAttribute.Value);
                         break;
                     case "Name":
-                        name = vscNodeAttribute.Value;
+                        name = tscNodeAttribute.Value;
                         break;
                     default:
                         break;
@@ -176,18 +176,18 @@ namespace TeldemexClientV3
         private void SaveTeldemexServerConfiguration(TeldemexServerConfiguration teldemexServerConfiguration, XmlNode parentNode)
         {
             XmlDocument xmlDocument = parentNode.OwnerDocument;
-            XmlNode vscNode = xmlDocument.CreateElement("TeldemexServerConfiguration");
-            parentNode.AppendChild(vscNode);
+            XmlNode tscNode = xmlDocument.CreateElement("TeldemexServerConfiguration");
+            parentNode.AppendChild(tscNode);
 
-            XmlAttribute vscNodeAttribute = xmlDocument.CreateAttribute("Server");
-            vscNodeAttribute.Value = teldemexServerConfiguration.Server;
-            vscNode.Attributes.Append(vscNodeAttribute);
-            vscNodeAttribute = xmlDocument.CreateAttribute("Port");
-            vscNodeAttribute.Value = teldemexServerConfiguration.Port.ToString();
-            vscNode.Attributes.Append(vscNodeAttribute);
-            vscNodeAttribute = xmlDocument.CreateAttribute("Name");
-            vscNodeAttribute.Value = teldemexServerConfiguration.Name;
-            vscNode.Attributes.Append(vscNodeAttribute);
+            XmlAttribute tscNodeAttribute = xmlDocument.CreateAttribute("Server");
+            tscNodeAttribute.Value = teldemexServerConfiguration.Server;
+            tscNode.Attributes.Append(tscNodeAttribute);
+            tscNodeAttribute = xmlDocument.CreateAttribute("Port");
+            tscNodeAttribute.Value = teldemexServerConfiguration.Port.ToString();
+            tscNode.Attributes.Append(tscNodeAttribute);
+            tscNodeAttribute = xmlDocument.CreateAttribute("Name");
+            tscNodeAttribute.Value = teldemexServerConfiguration.Name;
+            tscNode.Attributes.Append(tscNodeAttribute);
         }
 
         private void SaveUserCredentials(UserCredentials userCredential, XmlNode parentNode)
